@@ -12,6 +12,7 @@ public class Mouse : MonoBehaviour {
 	public GUIStyle enemyCloseStyle;
 	public GUIStyle enemyUpStyle;
 	public GUIStyle enemyDownStyle;
+	public GUIStyle shopStyle;
 	
 	private float pass_time;
 	private Score score;
@@ -81,6 +82,9 @@ public class Mouse : MonoBehaviour {
 					Time.timeScale = 0;
 					enemy_page_no = 0;
 					panel_type = 2;
+				}
+				if(GUI.Button(new Rect(Screen.width - 44, 88, 44, 44), string.Empty, shopStyle)) {
+					ShopPanel.CreatePanel();
 				}
 			} else  if(panel_type == 1) {
 				if(GUI.Button(new Rect(Screen.width - 44, 0, 44, 44), string.Empty, helpCloseStyle) || Input.GetKeyDown("escape")) {

@@ -82,6 +82,7 @@ public class RandCamera : MonoBehaviour {
 	public void setBoss(Transform boss) {
 		boss.rigidbody.mass = level * 0.5f + 5.0f ;
 		boss_num++;
+		drawNext();
 	}
 	
 	private void lookCell(Transform cell) {

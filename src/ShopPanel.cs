@@ -22,7 +22,7 @@ public class ShopPanel : MonoBehaviour {
     public static Transform CreatePanel()
     {
         
-        GameObject panel = Instantiate(Resources.Load("DialogPanel",typeof(GameObject))) as GameObject;
+        GameObject panel = Instantiate(Resources.Load("ShopPanel",typeof(GameObject))) as GameObject;
         panel.transform.parent = Camera.main.transform;
         panel.transform.localPosition = Vector3.forward*3;
         panel.transform.localEulerAngles = Vector3.zero;
