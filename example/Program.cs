@@ -25,8 +25,6 @@ public static class Program {
 			} else if(words[0] == "wait") {
 				for(float t = 0; t < float.Parse(words[1], CultureInfo.InvariantCulture) && !Host.quitted; t += 0.02f)
 					Host.frame();
-			} else {
-				Console.WriteLine("commands: click X Y, key escape, pause, wait S");
 			}
 		}
 		Application.Quit();
