@@ -18,6 +18,7 @@ public class Mouse : MonoBehaviour {
 	private Score score;
 	private int panel_type;
 	private int enemy_page_no;
+	private bool panel_closed;
 	
 	void Start () {
 		score = (Score)GameObject.Find("/Score").GetComponent("Score");
@@ -25,6 +26,7 @@ public class Mouse : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		panel_closed = false;
 	}
 
 	private IEnumerator testcoin(){
@@ -41,7 +43,7 @@ public class Mouse : MonoBehaviour {
 		pass_time += Time.deltaTime;
 		GUI.skin = skin;
 			if(Time.timeScale != 0){
-				if(Input.GetKeyDown("escape")){
+				if(Input.GetKeyDown("escape") && !panel_closed){
 					Application.Quit();
 				}
 				if(score){
@@ -90,6 +92,7 @@ public class Mouse : MonoBehaviour {
 				if(GUI.Button(new Rect(Screen.width - 44, 0, 44, 44), string.Empty, helpCloseStyle) || Input.GetKeyDown("escape")) {
 					GameObject.Find("Help").renderer.enabled = false;
 					Time.timeScale = 1;
+					panel_closed = true;
 				}
 				
 			} else if(panel_type == 2) {
@@ -97,6 +100,7 @@ public class Mouse : MonoBehaviour {
 					GameObject.Find("ListPanel").renderer.enabled = false;
 					GameObject.Find("EnemyList").GetComponent<EnemyList>().removeEnemys();
 					Time.timeScale = 1;
+					panel_closed = true;
 				}
 				if(enemy_page_no != 0) {
 					if(GUI.Button(new Rect(0, 0, Screen.width, Screen.height / 16f), string.Empty, enemyUpStyle)) {

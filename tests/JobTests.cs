@@ -182,6 +182,10 @@ public class JobTests {
 		Play.click(458, 66);
 		Assert.Empty(list.GetComponentsInChildren<EnemyPanel>());
 		Assert.Equal(1, Time.timeScale);
+		Play.click(458, 66);
+		Play.key("escape");
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(Host.quitted);
 	}
 
 	[Fact]

@@ -1,7 +1,7 @@
 /*
  * Stands in for the Unity engine's player loop (not Unity itself): the host side that the example
  * and the tests drive. It builds levels, runs frames of 1/50 s (Start, FixedUpdate, plain physics
- * and triggers, Update, coroutines, OnGUI), takes a click, a key or a pause, and prints.
+ * and triggers, Update, coroutines, OnGUI twice), takes a click, a key or a pause, and prints.
  */
 using System;
 using System.Collections;
@@ -90,12 +90,15 @@ public static class Host {
 		broadcast("Update", null);
 		foreach(Routine routine in routines.ToArray())
 			if(routine.frame < frame_count && routine.wake <= Time.time) step(routine);
-		// Newest first, so a panel opened over others takes the click.
-		drawn.Clear();
+		// Newest first, so a panel opened over others takes the click. Twice, as the engine's layout
+		// and repaint passes; the last pass is what is drawn.
 		List<MonoBehaviour> all = scripts();
 		all.Reverse();
-		foreach(MonoBehaviour script in all)
-			if(script) call(script, "OnGUI", null);
+		for(int pass = 0; pass < 2; pass++) {
+			drawn.Clear();
+			foreach(MonoBehaviour script in all)
+				if(script) call(script, "OnGUI", null);
+		}
 		string now = string.Join("\n", drawn);
 		if(now != last_drawn && now != string.Empty) output(now);
 		last_drawn = now;
