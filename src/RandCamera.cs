@@ -9,7 +9,7 @@ public class RandCamera : MonoBehaviour {
 	public Transform chara;
 	private CellMaker cellmaker;
 	private int no;
-	private int old_no;
+	private int now_no;
 	private Queue plus_nos = new Queue();
 	private int boss_num = 0;
 	private NumberOwner levelOwner;
@@ -32,24 +32,24 @@ public class RandCamera : MonoBehaviour {
 		drawNext();
 		inited_flag = true;
 
-		Transform cell = cellmaker.getCell(old_no % cellmaker.Count());
+		Transform cell = cellmaker.getCell(now_no % cellmaker.Count());
 		lookCell(cell);
 		while(true) {
 		 	if(boss_num == 0) {
-				if(old_no % cellmaker.Count() != no % cellmaker.Count()
+				if(now_no % cellmaker.Count() != no % cellmaker.Count()
 				 	|| plus_nos.Count > 0) {	//get cell
-					if(old_no % cellmaker.Count() == no % cellmaker.Count()) {
+					if(now_no % cellmaker.Count() == no % cellmaker.Count()) {
 						no += (int)plus_nos.Dequeue();
 					}
-					old_no += no - old_no > 0 ? 1 : -1;
-					cell = cellmaker.getCell(old_no % cellmaker.Count());
+					now_no += no - now_no > 0 ? 1 : -1;
+					cell = cellmaker.getCell(now_no % cellmaker.Count());
 					lookCell(cell);
-					Debug.Log(old_no + ", " + cellmaker.getItem(old_no));
-					if(cellmaker.isBoss(old_no)) {
-						no = old_no; //break on boss
+					Debug.Log(now_no + ", " + cellmaker.getItem(now_no));
+					if(cellmaker.isBoss(now_no)) {
+						no = now_no; //break on boss
 						plus_nos.Clear();
 					}
-					if(old_no % cellmaker.Count() == no % cellmaker.Count()) {
+					if(now_no % cellmaker.Count() == no % cellmaker.Count()) {
 						yield return new WaitForSeconds(1.0f);
 						for(int ii=0;ii<cellmaker.getItemNum(no);ii++) {
 							Transform boss = score.addItem(cellmaker.getItem(no));
@@ -116,7 +116,7 @@ public class RandCamera : MonoBehaviour {
 	}
 	
 	public string getString() {
-		return("no:" + no + " now_no:" + old_no + " cnt:" + plus_nos.Count);
+		return("no:" + no + " now_no:" + now_no + " cnt:" + plus_nos.Count);
 	}
 		 
 	public void setLevel(int level) {
@@ -133,7 +133,7 @@ public class RandCamera : MonoBehaviour {
 
 	
 	public void drawNext() {
-		int boss_cell_no = cellmaker.nextBossNo(old_no, getBossNum() == 0);
+		int boss_cell_no = cellmaker.nextBossNo(now_no, getBossNum() == 0);
 		int panel_num = nextOwner.renderScore(boss_cell_no);
 		if(panel_num == 0) {
 			GameObject.Find("EnemyStr").renderer.enabled=true;
@@ -188,7 +188,7 @@ public class RandCamera : MonoBehaviour {
 	
 	public string getSaveStr() {
 		string str = string.Empty;
-		str += no + "," + old_no  + "," + level + "," + plus_nos.Count;
+		str += no + "," + now_no  + "," + level + "," + plus_nos.Count;
 		object[] v= plus_nos.ToArray();
 		for(int ii=0;ii<plus_nos.Count;ii++) {
 			str += "," + (int)v[ii];
@@ -200,14 +200,14 @@ public class RandCamera : MonoBehaviour {
 	*/
 	public int setSaveStr(string[] datas, int offset) {
 		no = int.Parse(datas[offset++]);
-		old_no = int.Parse(datas[offset++]);
+		now_no = int.Parse(datas[offset++]);
 		setLevel(int.Parse(datas[offset++]));
 		drawNext();
 		int plus_nos_cnt = int.Parse(datas[offset++]);
 		for(int ii=0;ii<plus_nos_cnt;ii++) {
 			addNo(int.Parse(datas[offset++]));
 		}
-		Transform cell = cellmaker.getCell(old_no % cellmaker.Count());
+		Transform cell = cellmaker.getCell(now_no % cellmaker.Count());
 		lookCell(cell);
 		return offset;
 	}
