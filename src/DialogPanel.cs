@@ -58,19 +58,19 @@ public class DialogPanel : MonoBehaviour {
 	}
 	
 	void OnGUI(){
-		float area_width=0.015f;
-		float font_height=0.05f;
+		float gap_width=0.015f;
+		float button_height=0.05f;
 		float button_width=0.15f;
-		float font_offset=0.05f;
+		float button_offset=0.05f;
 		// Sizes scale with screen height: at 1080 high, each button is 162 by 54 px, 54 px below
 		// center, with 16.2 px either side of center.
 		float unit_height=Screen.height;
 		
-		if(GUI.Button(new Rect(Screen.width/2f-unit_height*(area_width+button_width),Screen.height/2f+Screen.height*font_offset,unit_height*button_width,Screen.height*font_height),ok,okStyle)){
+		if(GUI.Button(new Rect(Screen.width/2f-unit_height*(gap_width+button_width),Screen.height/2f+Screen.height*button_offset,unit_height*button_width,Screen.height*button_height),ok,okStyle)){
 			selectType=1;
 			DestryMe();
 		}
-		if(GUI.Button(new Rect(Screen.width/2f+unit_height*area_width,Screen.height/2f+Screen.height*font_offset,unit_height*button_width,Screen.height*font_height),ng,ngStyle)){
+		if(GUI.Button(new Rect(Screen.width/2f+unit_height*gap_width,Screen.height/2f+Screen.height*button_offset,unit_height*button_width,Screen.height*button_height),ng,ngStyle)){
 			selectType=-1;
 			DestryMe();
 		}

@@ -43,11 +43,10 @@ public class ShopPanel : MonoBehaviour {
 
 	void OnGUI()
 	{
-	        float wr = 0.015f;
-	        float lr = 0.065f;
-	        float wr2 = 0.43f;
+	        float button_height = 0.065f;
+	        float button_width = 0.43f;
 	        float span = 0.05f;
-	        float cx = Screen.height;
+	        float unit_height = Screen.height;
 
 	        float y_mul = -2.5f;
 	        
@@ -56,7 +55,7 @@ public class ShopPanel : MonoBehaviour {
 
 	        for(int ii=0; ii<cns.Length; ii++)
 	        {
-	            if(GUI.Button(new Rect(Screen.width/2f-(cx*(wr2/2)), Screen.height/2f+(Screen.height*span*(y_mul)), cx*wr2, Screen.height*lr), cns[ii]+"Coins / "+pri[ii]+"JPY" , okStyle)) {
+	            if(GUI.Button(new Rect(Screen.width/2f-(unit_height*(button_width/2)), Screen.height/2f+(Screen.height*span*(y_mul)), unit_height*button_width, Screen.height*button_height), cns[ii]+"Coins / "+pri[ii]+"JPY" , okStyle)) {
 	                selectType = 1;
 	                StartCoroutine("buyWait", int.Parse(cns[ii]));
 	            }
@@ -64,7 +63,7 @@ public class ShopPanel : MonoBehaviour {
 	        }
 
 	        
-	        if(GUI.Button(new Rect(Screen.width/2f-(cx*(wr2/2)), Screen.height/2f+(Screen.height*span*(y_mul)), cx*wr2, Screen.height*lr), "Cancel" , ngStyle)) {
+	        if(GUI.Button(new Rect(Screen.width/2f-(unit_height*(button_width/2)), Screen.height/2f+(Screen.height*span*(y_mul)), unit_height*button_width, Screen.height*button_height), "Cancel" , ngStyle)) {
 	            selectType = -1;
 	            DestryMe();
 	        }
