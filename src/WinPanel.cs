@@ -23,15 +23,15 @@ public class WinPanel : MonoBehaviour {
     {
         pos = other.transform.position;
         
-        CoinChecker tmp = other.GetComponent("CoinChecker") as CoinChecker;
+        CoinChecker checker = other.GetComponent("CoinChecker") as CoinChecker;
 
-        if(tmp == null || tmp.used_flag)
+        if(checker == null || checker.used_flag)
             return;
 
         //削除リスト入り。
-        tmp.used_flag = true;
+        checker.used_flag = true;
 
-        int b_n = -1;//-1なのでブロンズはない
+        int panel_no = -1;//-1なのでブロンズはない
 
         //とりあえず判別方法はネームしかない。
 
@@ -40,30 +40,30 @@ public class WinPanel : MonoBehaviour {
         if(other.name.IndexOf("Coin")==0)
         {
                 plus_point = 1;
-                b_n = 0;
+                panel_no = 0;
         }
         else if(other.name.IndexOf("AtomBall")==0) {//小さい原子玉   
                 score.addBonus(1);
-                b_n = 1;
+                panel_no = 1;
         }
         else if(other.name.IndexOf("ChestGold")==0) {//チェストはそのまま
-                b_n = 2;
+                panel_no = 2;
                 score.startFever(0);
         }
         else if(other.name.IndexOf("ChestMetal1")==0) {
-                b_n = 2;
+                panel_no = 2;
                 score.startFever(1);
         }
         else if(other.name.IndexOf("ChestMetal2")==0) {
-                b_n = 2;
+                panel_no = 2;
                 score.startFever(2);
         }
         else if(other.name.IndexOf("ChestTrunk")==0) {
-                b_n = 2;
+                panel_no = 2;
                 score.startFever(3);
         }
         else if(other.name.IndexOf("Chest")==0) {//チェストはそのまま
-                b_n = 2;
+                panel_no = 2;
                 score.startFever(0);
         }
         else if(other.name.IndexOf("DiaCube")==0) {
@@ -85,10 +85,10 @@ public class WinPanel : MonoBehaviour {
 
         score.addPoint(plus_point);
 
-        if(b_n >= 0)
+        if(panel_no >= 0)
         {
             //Transformで取る
-            Transform panelobj = (Transform)Instantiate(vpanels[b_n]);
+            Transform panelobj = (Transform)Instantiate(vpanels[panel_no]);
             //中心は絶対座標0なので、位置調整
             float sen_x = 2f;
             float end_z = 3.5f;
