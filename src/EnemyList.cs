@@ -26,7 +26,7 @@ public class EnemyList : MonoBehaviour {
 			l_trans.localEulerAngles=new Vector3(270,0,0);
 			// Column i%4 steps 0.28 from -0.43 and row i/4 steps down 0.3 from 0.8; i=5 lands at
 			// (-0.15, 0.5, -1).
-			l_trans.transform.localPosition=new Vector3(i%4*0.28f-0.43f,-Mathf.FloorToInt(i/4)*0.3f+0.8f,-1.0f);
+			l_trans.localPosition=new Vector3(i%4*0.28f-0.43f,-Mathf.FloorToInt(i/4)*0.3f+0.8f,-1.0f);
 			Debug.Log(show_level);
 			// With >=, the reached level itself stays blank; with level 7 and start_level 0, only
 			// levels 1 to 6 show.

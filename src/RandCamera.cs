@@ -191,7 +191,7 @@ public class RandCamera : MonoBehaviour {
 		str += no + "," + now_no  + "," + level + "," + plus_nos.Count;
 		object[] v= plus_nos.ToArray();
 		for(int ii=0;ii<plus_nos.Count;ii++) {
-			str += "," + (int)v[ii];
+			str += "," + v[ii];
 		}
 		return(str);
 	}

@@ -250,7 +250,7 @@ public class Score : MonoBehaviour {
         for(int num=0; num<coin_num; num++) {
             Transform cobj = (Transform)Instantiate(vcoin, new Vector3(UnityEngine.Random.Range(-3.5f,3.5f),UnityEngine.Random.Range(10f,15f),UnityEngine.Random.Range(-3f,1f)), Quaternion.identity);
             ((Coin)cobj.GetComponent("Coin")).cancelFrist();
-            cobj.transform.Rotate(new Vector3(UnityEngine.Random.Range(-90f, 90f), UnityEngine.Random.Range(-90f, 90f), UnityEngine.Random.Range(-90f, 90f)));
+            cobj.Rotate(new Vector3(UnityEngine.Random.Range(-90f, 90f), UnityEngine.Random.Range(-90f, 90f), UnityEngine.Random.Range(-90f, 90f)));
         }
     }
     public void addCoinFirst(int coin_num)
@@ -258,7 +258,7 @@ public class Score : MonoBehaviour {
         for(int num=0; num<coin_num; num++) {
             Transform cobj = (Transform)Instantiate(vcoin, new Vector3(UnityEngine.Random.Range(-3f,3f), UnityEngine.Random.Range(1f,4f), UnityEngine.Random.Range(-2f,3f)), Quaternion.identity);
             ((Coin)cobj.GetComponent("Coin")).cancelFrist();
-            cobj.transform.Rotate(new Vector3(UnityEngine.Random.Range(-90f, 90f), UnityEngine.Random.Range(-90f, 90f), UnityEngine.Random.Range(-90f, 90f)));
+            cobj.Rotate(new Vector3(UnityEngine.Random.Range(-90f, 90f), UnityEngine.Random.Range(-90f, 90f), UnityEngine.Random.Range(-90f, 90f)));
         }
     }
         
@@ -303,8 +303,7 @@ public class Score : MonoBehaviour {
 
         //コンボプランぷにアウトの数を通知する点数は渡さない
         if(plus_point > 0) {
-            int ret;
-            ret = comboPanel.setPoint(plus_point);
+            int ret = comboPanel.setPoint(plus_point);
             if(ret > 0) {
                 for(int num=0; num<10; num++)
                 {
@@ -334,10 +333,10 @@ public class Score : MonoBehaviour {
     
     //0点から3分経ったか
     public bool IsPassZeroTime() {
-        return point == 0 && (last_time.AddMinutes((3)) - DateTime.Now).TotalMilliseconds <= 0;
+        return point == 0 && (last_time.AddMinutes(3) - DateTime.Now).TotalMilliseconds <= 0;
     }
     public string PassZeroMilli() {
-        TimeSpan spt = last_time.AddMinutes((3)) - DateTime.Now;
+        TimeSpan spt = last_time.AddMinutes(3) - DateTime.Now;
         return spt.Minutes+":"+(spt.Seconds<10 ? "0" : string.Empty)+spt.Seconds;
     }
     
@@ -364,7 +363,7 @@ public class Score : MonoBehaviour {
         sel = sel + fever_nos.Count + ",";
         object[] feva = fever_nos.ToArray();
         for(int it=0; it<fever_nos.Count; it++)
-            sel = sel + (int)feva[it] + ",";
+            sel = sel + feva[it] + ",";
             
         if(!randCamera)
             return false;
@@ -413,9 +412,8 @@ public class Score : MonoBehaviour {
         try {
             int ist = 0;
             string[] strs = sel.Split(',');
-            DateTime last_time_tmp = DateTime.Parse(strs[ist++]);
-            last_time = last_time_tmp;
-            Debug.Log("PassTime:"+(DateTime.Now-last_time_tmp).TotalMinutes);
+            last_time = DateTime.Parse(strs[ist++]);
+            Debug.Log("PassTime:"+(DateTime.Now-last_time).TotalMinutes);
             point = int.Parse(strs[ist++]);
             bonus_num = int.Parse(strs[ist++]);
             int fnum = int.Parse(strs[ist++]);

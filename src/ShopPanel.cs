@@ -73,7 +73,7 @@ public class ShopPanel : MonoBehaviour {
         Vector3 tempPos = transform.localPosition;
         transform.localPosition = Vector3.forward*-100;
         
-        Transform confirm = DialogPanel.CreateConfirm("Buy "+coin_num+" Coins ?", "Buy", "Cancel");
+        DialogPanel.CreateConfirm("Buy "+coin_num+" Coins ?", "Buy", "Cancel");
         while(true){
             if(DialogPanel.GetStatus() != 0) break;
             yield return 0;

@@ -41,7 +41,6 @@ public class TitleMouse : MonoBehaviour {
             
             if(hassave)
             {
-                float span = 40f;
                 if(GUI.Button(new Rect(nx,Screen.height*0.59f+nh,nw,nh), string.Empty, startStyle))
                     StartCoroutine("confirmWait");
                 if(hassave && GUI.Button(new Rect(nx,Screen.height*0.56f,nw,nh), string.Empty, continueStyle))

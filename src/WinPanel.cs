@@ -108,7 +108,7 @@ public class WinPanel : MonoBehaviour {
         {
             Transform point = (Transform)Instantiate(dicePoint);
             post.x = UnityEngine.Random.Range(post.x-2,post.x+2);
-            point.transform.position = new Vector3(UnityEngine.Random.Range(post.x-1,post.x+1), pos.y, pos.z);
+            point.position = new Vector3(UnityEngine.Random.Range(post.x-1,post.x+1), pos.y, pos.z);
             Hashtable hash = iTween.Hash("x", 0, "y", 9.5, "z", 5.5,  "time", 2f, "looktime", 1f);
             iTween.MoveTo(point.gameObject, hash);
             Destroy(point.gameObject, 2f);
